@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour of its own.
+/// </summary>
+public class SteamScript : MonoBehaviour
+{
+    void Start()
+    {
+    }
+}
