@@ -733,7 +733,7 @@ public class LiveFish : MonoBehaviour
             {
                 PlayerControllerReference.FishOnHook = gameObject;
                 PlayerControllerReference.SetFishOnHookStoredData();
-                PlayerControllerReference.ChangeFishingState((int)PlayerController.fishingGameStates.StartFish_HookItUp);
+                PlayerControllerReference.ChangeFishingState((int)PlayerController.fishingStates.RodUp6);
                 ChangeAIState(aiStates.Hooked);
 
                 //set the player's starting distance from player to bait in water

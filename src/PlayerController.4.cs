@@ -8,6 +8,11 @@ public partial class PlayerController : MonoBehaviour
     // GUI STATE MANAGEMENT
     // ==============================================
     
+    public void ChangeGUIState(guiStates changeToGUIState)
+    {
+        ChangeGUIState((int)changeToGUIState);
+    }
+
     public void ChangeGUIState(int changeToGUIState)
     {
         // Any state change is ignored until the privacy policy and terms have been agreed, except

@@ -506,7 +506,7 @@ public partial class PlayerController : MonoBehaviour
     /// Writes all persisted progress to GlobalGameInformation_&lt;saveFileNumber&gt;.json under
     /// persistentDataPath, overwriting any earlier file for that slot.
     /// </summary>
-    public void DoSaveGlobalGameInformation(string saveFileNumber)
+    public void DoSaveGlobalGameInformation(string saveFileNumber = "0")
     {
         GlobalGameInformationToSave1 = new GlobalGameInformationToSave();
         GlobalGameInformationToSave1.agreedToPrivacyPolicyAndTermsOfService = agreedToPrivacyPolicyAndTermsOfService;

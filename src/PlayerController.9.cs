@@ -230,6 +230,9 @@ public partial class PlayerController : MonoBehaviour
         CaughtFishScreen = 19,
         WaitingToActuallyCast = 20,
         AfterCastDelay = 21,
+        BaitInWater13 = WaitingToBite4,
+        LeftHandResting10 = WaitingToCast1,
+        ExitingOutOfFishingMinigame20 = WaitingToActuallyCast,
     }
 
     /// <summary>
@@ -249,7 +252,10 @@ public partial class PlayerController : MonoBehaviour
         CaughtFishScreen = 60,
         Playing = 100,
         Fishing = 200,
-        QuitGame = 500
+        QuitGame = 500,
+        NoGUI = Playing,
+        NoGUIWhileFishing = Fishing,
+        BackToFreeRoam200 = Fishing
     }
 
     public enum tutorialMenuStates
@@ -279,7 +285,39 @@ public partial class PlayerController : MonoBehaviour
         StartTutorialWalkOntoWater = 100,
         StartTutorialSwimBackToShore,
         SkipTutorialScreen = 500,
-        ReallySkipTutorialScreen
+        ReallySkipTutorialScreen,
+        None0 = Nothing,
+        firstLoad = Nothing,
+        narratorEntryText = StartTutorial
+    }
+
+    /// <summary>
+    /// weatherState is an int, so the weathers are int constants in the order of the weather icons.
+    /// </summary>
+    public static class weatherStates
+    {
+        public const int Sunny = 0, Cloudy = 1, CloudyAndRainy = 2;
+    }
+
+    /// <summary>
+    /// The phrase numbers that SetTextPhrasesState takes.
+    /// </summary>
+    public enum textPhrasesStates
+    {
+        LineBreakDuringPlay = 10, FishGotAway = 11, LineBreakWhileAtRest = 12,
+        GearAdviceBottomOfAshoreZone = 20, GearAdviceTopOfAshoreZone = 21,
+        CastFailed = 30, No30 = CastFailed, CastNotDone = 40, NewFishRecordSet = 50,
+        FlashlightMessage01Level2Cave = 200, FlashlightMessage02Level2Cave = 201,
+        PlayerStoked = 220, PlayerStokedFalse = 221,
+        SkyReportSunny = 230, SkyReportCloudy = 231, SkyReportRainy = 232,
+        MustBeOnDas = 240,
+        HiddenGold5FoundTextPhrase = 250, HiddenGold3FoundTextPhrase = 251, HiddenGold2FoundTextPhrase = 252,
+        EasterEgg1 = 300, EasterEgg2 = 301, EasterEgg3 = 302, EasterEgg4 = 303, EasterEgg6 = 305, EasterEgg7 = 306,
+        PlongFoundTreeCodeAndCreateNewSaveDataLevelTree = 1337, AfterPlongNoCreateNewSaveData = 1338,
+        Level20VeteranTreeMessage = 1339, SasquatchAttack = 1340, DeletedAllSaveData = 1345,
+        MapsUnlockBeaverPond = 1500, MapsUnlockAlpineLake = 1501, MapsUnlockRedRockCanyon = 1502,
+        MapsUnlockFallsCreek = 1503, MapsUnlockPineForest = 1504, MapsUnlockForestPond = 1505, MapsUnlockCanyonCreek = 1506,
+        NoCoatsTimeOut = 1800, NoCoatsBrrrrr = 1801, NoCoatsVestWrongCoat = 1802, WarmingUpNCoat = 1803
     }
 
     /// <summary>

@@ -572,7 +572,7 @@ public int timeInAlpineWithoutACoatCounter;
 
 public Rigidbody2D rb;
 
-private AudioManager audioManagerReference;
+private AudioScript audioManagerReference;
 
 public Texture btnTexture;
 

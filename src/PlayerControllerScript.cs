@@ -82,14 +82,14 @@ public partial class PlayerController : MonoBehaviour
         anim = GetComponent<Animator>();
         rb = GetComponent<Rigidbody2D>();
 
-        audioManagerReference = GameObject.Find("System").GetComponent<AudioManager>();
+        audioManagerReference = GameObject.Find("System").GetComponent<AudioScript>();
 
         cameraReference = Camera.main;
 
         joystickReference = GameObject.Find("River Legends Joystick");
 
         if (playMusic)
-            audioManagerReference.playMusic();
+            audioManagerReference.PlayMusic();
 
         windowRect = new Rect(20f, 20f, 270f, 200f);
 

@@ -92,7 +92,7 @@ public class PlayerSpookFish : MonoBehaviour
             }
             else if (parent.name.Contains("BirdFlock")) //If the fish is a bird flock, then...
             {
-                if (!parent.GetComponent<BirdFlockAI>().spooked) //If the bird flock is not spooked, then...
+                if (!parent.GetComponent<LandNPCAI>().spooked) //If the bird flock is not spooked, then...
                 {
                     Vector2 HeadingVector = PlayerControllerReference.V2DistanceBetweenTwoVector2s(parent.transform.position, transform.parent.transform.position); //Get a heading vector.
 
@@ -105,11 +105,11 @@ public class PlayerSpookFish : MonoBehaviour
                     // The flock is steered by its own rotation. +270 equals -90, e.g. angle 90
                     // gives 360, the same as 0.
                     parent.transform.rotation = Quaternion.Euler(0, 0, angle + 270); //Get the angle as the moving direction angle of the flock, so it moves away from the player.
-                    parent.GetComponent<BirdFlockAI>().spooked = true;
-                    parent.GetComponent<BirdFlockAI>().spookedCounter = 0; //Reset the spawn counter.
-                    parent.GetComponent<BirdFlockAI>().movingType = 0; //Remove the moving type so the flock doesn't move to the right, instead of spooked.
-                    parent.GetComponent<BirdFlockAI>().aiStateCounter = 0; //Reset the AI counter so the cat cannot spook the bird flocks when the flock is running away.
-                    parent.GetComponent<BirdFlockAI>().anim.SetInteger("movingType", 0); //Instantly update the animator's movingType bool, so it'll stop animations when it's spooked.
+                    parent.GetComponent<LandNPCAI>().spooked = true;
+                    parent.GetComponent<LandNPCAI>().spookedCounter = 0; //Reset the spawn counter.
+                    parent.GetComponent<LandNPCAI>().movingType = 0; //Remove the moving type so the flock doesn't move to the right, instead of spooked.
+                    parent.GetComponent<LandNPCAI>().aiStateCounter = 0; //Reset the AI counter so the cat cannot spook the bird flocks when the flock is running away.
+                    parent.GetComponent<LandNPCAI>().anim.SetInteger("movingType", 0); //Instantly update the animator's movingType bool, so it'll stop animations when it's spooked.
                 }
             }
             else if (parent.name.Contains("Elk")) //If the fish is an elk, then...
