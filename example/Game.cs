@@ -66,7 +66,8 @@ namespace Example
         {
             int hash = line.IndexOf('#');
             if (hash >= 0) line = line.Substring(0, hash);
-            string[] w = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            string[] w = System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|(\\S+)")
+                .Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToArray();
             if (w.Length == 0) return null;
             switch (w[0])
             {

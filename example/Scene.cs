@@ -216,7 +216,7 @@ namespace Example
             pc.referenceTo2GoldInAlpineLakeCave5 = Gold(pc.CaveAlpineLakeLevel, "2 Gold Alpine5", 4.5f, 0.6f);
 
             GameObject line = World("Verlet Line", falls.transform, 3.0f, 3.0f);
-            line.AddComponent<ParticleClass>();
+            line.AddComponent<ParticleClass>().PointArray = new Point[100];
             line.AddComponent<PositionRendererSorter>();
         }
 
