@@ -676,7 +676,9 @@ public partial class PlayerController : MonoBehaviour
 		}
         #endregion
 
-        UpOnFishingRod();
+        // Held space keeps the reeling FixedUpdate set, so it is not cleared before it is read.
+        if (!Input.GetKey(KeyCode.Space))
+            UpOnFishingRod();
 
 		if (BaitInWaterReference.activeSelf)
 		{

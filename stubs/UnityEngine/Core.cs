@@ -81,6 +81,7 @@ namespace UnityEngine
             if (active == value) return;
             active = value;
             if (value) Engine.AwakeHierarchy(this);
+            else Engine.StopBodies(this);
         }
 
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));

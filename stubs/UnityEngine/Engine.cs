@@ -62,6 +62,13 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children.ToList()) AwakeHierarchy(child.gameObject);
         }
 
+        /// <summary>A deactivated object's bodies leave the simulation and come back at rest.</summary>
+        internal static void StopBodies(GameObject go)
+        {
+            foreach (Rigidbody2D body in go.components.OfType<Rigidbody2D>()) body.velocity = Vector2.zero;
+            foreach (Transform child in go.transform.children) StopBodies(child.gameObject);
+        }
+
         internal static GameObject Clone(GameObject source, Transform parent)
         {
             var map = new Dictionary<Object, Object>();
