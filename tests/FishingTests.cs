@@ -299,6 +299,37 @@ namespace Tests
         }
 
         [Fact]
+        public void ASwipeUpHooksInTimeAndALateOneSpooksTheFish()
+        {
+            Start();
+            AtTheShore();
+            CastAndLand();
+            Tick(125);
+            LiveFish fish = Fish().First();
+            fish.transform.position = pc.BaitInWaterReference.transform.position;
+            fish.ChangeAIState(LiveFish.aiStates.SwipeUp);
+            Tick(30);
+            Assert.Null(pc.FishOnHook);
+            Assert.False(pc.BaitInWaterReference.GetComponent<SpriteRenderer>().enabled);
+            Tick(25);
+            Assert.Equal(LiveFish.aiStates.Spooked, fish.aiState);
+            Assert.True(pc.BaitInWaterReference.GetComponent<SpriteRenderer>().enabled);
+
+            LiveFish other = Fish().First(f => f != fish);
+            other.transform.position = pc.BaitInWaterReference.transform.position;
+            other.ChangeAIState(LiveFish.aiStates.SwipeUp);
+            Tick(30);
+            Mouse(640, 300);
+            Run("down");
+            Tick();
+            Mouse(640, 360);
+            Tick(2);
+            Run("up");
+            Assert.Equal(other.gameObject, pc.FishOnHook);
+            Assert.Equal(fishingStates.RodUp6, pc.fishingState);
+        }
+
+        [Fact]
         public void KeepingAFishPaysItsGold()
         {
             Start();
