@@ -150,17 +150,18 @@ namespace UnityEngine
                 MonoBehaviour b = behaviours[i];
                 if (!Runs(b)) continue;
                 if (!b.started) { b.started = true; Send(b, "Start"); }
-                if (Runs(b)) Send(b, message);
+                if (message != null && Runs(b)) Send(b, message);
             }
         }
 
-        /// <summary>One frame: a fixed step (FixedUpdate, physics), Update, coroutines, LateUpdate, then destroys.</summary>
+        /// <summary>One frame: Start for scripts not started yet, a fixed step (FixedUpdate, physics), Update, coroutines, LateUpdate, then destroys.</summary>
         public static void Frame()
         {
             Time.time += Time.deltaTime;
             Time.frameCount++;
             Input.BeginFrame();
             EventSystems.EventTrigger.PointerStep();
+            RunAll(null);
             RunAll("FixedUpdate");
             Physics2D.Simulate();
             RunAll("Update");
