@@ -60,6 +60,7 @@ namespace Example
             player.AddComponent<Animator>();
             player.AddComponent<SpriteRenderer>();
             player.AddComponent<CircleCollider2D>().radius = 0.05f;
+            player.AddComponent<PositionRendererSorter>();
             Circle(World("Water Range", player.transform, 3.2f, 2.4f, PlayerWaterRange), 0.3f).gameObject.AddComponent<PlayerDetectWater>();
             Circle(World("Spook Radius", player.transform, 3.2f, 2.4f, PlayerSpook), 0.4f).gameObject.AddComponent<PlayerSpookFish>();
             pc.castingAngleReference = World("castingAngleReference", player.transform, 3.2f, 2.4f);
@@ -182,10 +183,10 @@ namespace Example
             Animal(pine, "BirdFlock", 6.1f, 2.0f).AddComponent<LandNPCAI>().type = LandNPCAI.npcType.BirdFlock;
             foreach (GameObject level in new[] { pine, alpine, forest })
             {
-                Box(World("Area Boundary Left", level.transform, -0.3f, 2.4f, Land), 0.2f, 6f);
-                Box(World("Area Boundary Right", level.transform, 6.7f, 2.4f, Land), 0.2f, 6f);
-                Box(World("Area Boundary Bottom", level.transform, 3.2f, -0.3f, Land), 8f, 0.2f);
-                Box(World("Area Boundary Top", level.transform, 3.2f, 5.1f, Land), 8f, 0.2f);
+                Box(World("Area Boundary Left", level.transform, 0f, 2.4f, Land), 0.1f, 4.8f);
+                Box(World("Area Boundary Right", level.transform, 6.4f, 2.4f, Land), 0.1f, 4.8f);
+                Box(World("Area Boundary Bottom", level.transform, 3.2f, 0f, Land), 6.4f, 0.1f);
+                Box(World("Area Boundary Top", level.transform, 3.2f, 4.8f, Land), 6.4f, 0.1f);
             }
 
             Tree(forest, 5.9f, 0.9f);
@@ -324,6 +325,8 @@ namespace Example
             GameObject tree = World("Tree", level.transform, x, y);
             Box(tree, 0.3f, 0.4f).isTrigger = true;
             tree.AddComponent<TreeCode>();
+            tree.AddComponent<SpriteRenderer>();
+            tree.AddComponent<PositionRendererSorter>().y_offset = -0.2f;
         }
 
         static GameObject Gold(GameObject cave, string foundType, float x, float y)
