@@ -298,6 +298,7 @@ namespace Tests
             Run("call Player ClickedOnWeatherIcon");
             Assert.Equal("It's Cloudy.", Phrase);
             pc.weatherState = 2;
+            pc.isDownPour = false;
             pc.currentLevelNumber = 1;
             Run("call Player ClickedOnWeatherIcon");
             Assert.Equal("It's Snowing.", Phrase);
