@@ -8,9 +8,6 @@ namespace Tests
     /// <summary>Jobs 7 and 17: the fish that spawners keep in each map, how they live, and the game's sound.</summary>
     public class FishLifeAndSoundTests : GameTest
     {
-        static List<LiveFish> Fish() =>
-            Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<LiveFish>()).Where(f => f != null).ToList();
-
         Transform Spawner => pc.ActiveWaterCollidersReference.transform.parent.Cast<Transform>().First(t => t.gameObject.name == "Fish Spawner");
 
         /// <summary>Empties the spawner and lets it fill again.</summary>

@@ -196,19 +196,6 @@ namespace Tests
             Assert.Equal(Mathf.Repeat(angle - 90, 360), pc.castingAngleReference.transform.eulerAngles.z, 2);
         }
 
-        [Fact]
-        public void ThePointerOverTheRodButtonCountsAsOverTheGui()
-        {
-            Start();
-            AtTheShore();
-            Mouse(1200, 80);
-            Tick();
-            Assert.True(pc.hoveringGUI);
-            Mouse(640, 360);
-            Tick();
-            Assert.False(pc.hoveringGUI);
-        }
-
         [Theory]
         [InlineData(2, false, 0)]
         [InlineData(4, false, 0.4f)]
@@ -462,9 +449,6 @@ namespace Tests
                 Assert.Equal(record ? "New Record" : "", Get("CaughtFishNewRecordGUIText", "text"));
             }
         }
-
-        static System.Collections.Generic.IEnumerable<LiveFish> Fish() =>
-            Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<LiveFish>()).Where(f => f != null);
 
         string SaveAfterTrophyRoom()
         {

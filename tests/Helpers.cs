@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -63,10 +65,11 @@ namespace Tests
             Tick();
         }
 
-        protected void Mouse(float x, float y) => Input.mousePosition = new Vector3(x, y, 0);
+        /// <summary>The fish swimming in the active map.</summary>
+        protected static List<LiveFish> Fish() =>
+            Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<LiveFish>()).Where(f => f != null).ToList();
 
-        /// <summary>The screen pixel over a world point.</summary>
-        protected Vector3 ScreenOf(float x, float y) => Camera.main.WorldToScreenPoint(new Vector3(x, y, 0));
+        protected void Mouse(float x, float y) => Input.mousePosition = new Vector3(x, y, 0);
 
         public void Dispose()
         {
