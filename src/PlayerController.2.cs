@@ -172,15 +172,15 @@ public partial class PlayerController : MonoBehaviour
         ChangeTutorialState((int)lastTutorialState);
     }
 
-    /// <summary>
-    /// Sets the tutorial state and rebuilds the overlays for it. All tutorial overlays and the
-    /// shore marker are hidden first, so each state turns on only what it needs.
-    /// </summary>
     public void ChangeTutorialState(tutorialStates changeToTutorialState)
     {
         ChangeTutorialState((int)changeToTutorialState);
     }
 
+    /// <summary>
+    /// Sets the tutorial state and rebuilds the overlays for it. All tutorial overlays and the
+    /// shore marker are hidden first, so each state turns on only what it needs.
+    /// </summary>
     public void ChangeTutorialState(int changeToTutorialState)
     {
         // The int is cast without a range check, so any value, including ones with no named state,
