@@ -432,7 +432,7 @@ namespace Tests
 
             foreach (var (lbs, oz, record) in new[] { (2, 6, false), (1, 15, false), (2, 7, true) })
             {
-                Tick(Example.Game.NettingFrames + 60);
+                Tick(300);
                 Run("call Player ReleaseFish");
                 Run("call Player ChangeFishingState 10");
                 Run("call Player ChangeGUIState 200");
