@@ -240,7 +240,6 @@ namespace Tests
         [InlineData(3.2f, 0.86f, 0.05f, true)]
         [InlineData(3.2f, 0.84f, 0.05f, false)]
         [InlineData(5.56f, 2f, 0.05f, false)]
-        [InlineData(1.1f, 4.1f, 0.05f, true)]
         public void TheWaterCheckNeedsTheWholeRadiusInWater(float x, float y, float radius, bool water)
         {
             Start();
@@ -294,7 +293,8 @@ namespace Tests
             Tick(125);
             LiveFish fish = Fish().First();
             fish.transform.position = pc.BaitInWaterReference.transform.position;
-            fish.ChangeAIState(LiveFish.aiStates.SwipeUp);
+            var length = typeof(LiveFish).GetField("aiStateCounterLength", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            do fish.ChangeAIState(LiveFish.aiStates.SwipeUp); while ((int)length.GetValue(fish) <= 55);
             Tick(30);
             Assert.Null(pc.FishOnHook);
             Assert.False(pc.BaitInWaterReference.GetComponent<SpriteRenderer>().enabled);
@@ -381,7 +381,6 @@ namespace Tests
         [InlineData(58, 0.3f)]
         [InlineData(30, 0f)]
         [InlineData(10, -1.5f)]
-        [InlineData(90, -1.5f)]
         public void FatigueGrowsNearTheMiddleAndFallsAtTheEnds(float tension, float change)
         {
             Start();

@@ -299,8 +299,7 @@ namespace UnityEngine
     public static class Cursor
     {
         public static bool visible { get; set; } = true;
-        public static Texture2D texture { get; private set; }
-        public static void SetCursor(Texture2D cursorTexture, Vector2 hotspot, CursorMode mode) { texture = cursorTexture; }
+        public static void SetCursor(Texture2D cursorTexture, Vector2 hotspot, CursorMode mode) { }
     }
 
     public static class Debug
@@ -317,7 +316,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
 
         public static Camera main => Engine.objects.Where(g => g.activeInHierarchy && g.tag == "MainCamera")
             .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
