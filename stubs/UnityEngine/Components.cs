@@ -88,7 +88,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
         internal override void AfterClone() { parameters = new Dictionary<string, object>(parameters); }
     }
 

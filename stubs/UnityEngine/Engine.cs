@@ -27,7 +27,7 @@ namespace UnityEngine
         public static void Reset()
         {
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear(); Exceptions.Clear();
-            Time.time = 0; Time.frameCount = 0;
+            Time.time = 0;
             Input.Reset();
             Screen.width = 1280; Screen.height = 720;
             Application.platform = RuntimePlatform.WindowsPlayer; Application.quitRequested = false;
@@ -158,7 +158,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             Input.BeginFrame();
             EventSystems.EventTrigger.PointerStep();
             RunAll(null);
@@ -196,7 +195,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
         public static float deltaTime => 0.02f;
         public static float fixedDeltaTime => 0.02f;
     }
