@@ -77,6 +77,7 @@ public class GoldPickup : MonoBehaviour
                 playerControllerReference.pickedUp2GoldInAlpineLakeCave2 = true;
                 playerControllerReference.referenceTo2GoldInAlpineLakeCave2.SetActive(false);
                 playerControllerReference.referenceAudioScript.PlaySFX("Find Gold", playerControllerReference.transform.position, 1);
+                playerControllerReference.DoSaveGlobalGameInformation("0");
             }
         }
         else if (foundType.Equals("2 Gold Alpine3"))

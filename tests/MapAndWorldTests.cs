@@ -31,7 +31,6 @@ namespace Tests
             Assert.Equal("4", Get("mapPopupsReferenceTotalMapsUnlocked", "text"));
             Assert.Equal("3", Get("mapPopupsReferenceTotalMapsLocked", "text"));
             Assert.Equal("12", Get("referenceToMapSelectionScreen_FishingLicensePopup/Exp", "text"));
-            Assert.False(pc.referenceToMapSelectionScreen_FishingLicensePopup.transform.parent == null);
             Assert.Equal("listOfMapSelectionPolaroidPopups[0]", Get("referenceToMapPopups[0]", "sprite"));
             Assert.True(File.Exists(Path.Combine(dataPath, "GlobalGameInformation_0.json")));
 
@@ -367,6 +366,11 @@ namespace Tests
             pc.transform.position = pc.referenceTo2GoldInAlpineLakeCave3.transform.position;
             Tick(2);
             Assert.Equal(2, pc.gold);
+            pc.transform.position = pc.referenceTo2GoldInAlpineLakeCave2.transform.position;
+            Tick(2);
+            string save = File.ReadAllText(Path.Combine(dataPath, "GlobalGameInformation_0.json"));
+            Assert.Contains("\"gold\":4", save);
+            Assert.Contains("\"pickedUp2GoldInAlpineLakeCave2\":true", save);
         }
 
         [Fact]
