@@ -349,6 +349,28 @@ namespace Tests
         }
 
         [Fact]
+        public void AHeldPressInAFightPlaysOneReelSoundUntilItEnds()
+        {
+            Start();
+            AtTheShore();
+            CastAndLand();
+            HookAFish();
+            Mouse(640, 360);
+            Run("down");
+            Run("sounds");
+            for (int i = 0; i < 20; i++)
+            {
+                pc.tension = 50;
+                Tick();
+            }
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(Run("sounds"), "Reelingin"));
+            Assert.True(pc.referenceAudioScript.reelingInSource.isPlaying);
+            Run("up");
+            Tick(2);
+            Assert.False(pc.referenceAudioScript.reelingInSource.isPlaying);
+        }
+
+        [Fact]
         public void OverTensionBreaksTheLineAndSlackLosesTheFish()
         {
             Start();
