@@ -49,6 +49,7 @@ public class ParticleClass : MonoBehaviour
 			PointArray[i] = new Point();
 			PointArray[i].Pos = new Vector3(tempX, tempY, 0);
 			PointArray[i].OldPos = new Vector3(tempX, tempY, 0);
+			tempX += lineLength / lengthOfPointArray;
 		}
 
 		//Create the line renderers before simulating

@@ -174,6 +174,7 @@ namespace Tests
             EnterLevel("Falls Creek");
             Tick();
             var rope = Find("Falls Creek/Verlet Line").GetComponent<ParticleClass>();
+            Assert.Equal(0.015f, (rope.PointArray[51].Pos - rope.PointArray[50].Pos).magnitude, 3);
             rope.SetLineInfo(1.2f, 4, new Vector3(3.2f, 2f, 0), new Vector3(2f, 2f, 0));
             Assert.Equal(new[] { 2f, 2.3f, 2.6f, 2.9f }, rope.PointArray.Select(p => (float)System.Math.Round(p.Pos.x, 3)));
             Tick(200);
