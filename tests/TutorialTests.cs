@@ -48,7 +48,7 @@ namespace Tests
             Assert.True(pc.referenceToXMarkerOnShore.activeSelf && pc.referenceToPCMovementOverlay.activeSelf);
             Run("sounds");
             Tick(20);
-            Assert.Equal("Quack. Welcome to River Legends. Time to learn how to fly fish.".Substring(0, 10), DuckText);
+            Assert.Equal("Quack. Wel", DuckText);
             Assert.Contains("DuckDialog", Run("sounds"));
             Assert.Matches(@"duckIconSprites\[[345]\]", Get("referenceToDuckImage", "sprite"));
 
