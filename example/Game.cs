@@ -86,7 +86,7 @@ namespace Example
                 case "click":
                     GameObject clicked = Find(w[1]);
                     if (clicked == null) return "no object " + w[1];
-                    Engine.Broadcast(clicked, "OnMouseDown");
+                    if (clicked.activeInHierarchy) Engine.Broadcast(clicked, "OnMouseDown");
                     return null;
                 case "get": return Get(w);
                 default: return "unknown command " + w[0];
