@@ -70,7 +70,6 @@ namespace UnityEngine
             foreach (Type t in components)
                 if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
-        public GameObject() : this("New Game Object") { }
 
         public GameObject gameObject => this;
         public bool activeSelf => active;
@@ -117,9 +116,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public new string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
         internal virtual void AfterClone() { }
         public override string ToString() => gameObject.name + " (" + GetType().FullName + ")";

@@ -20,13 +20,11 @@ namespace UnityEngine
 
         /// <summary>Every object of the scene, active or not, in creation order.</summary>
         public static IReadOnlyList<GameObject> Objects => objects;
-        /// <summary>Exceptions the scripts threw inside messages; Unity logs them and goes on.</summary>
-        public static readonly List<Exception> Exceptions = new List<Exception>();
 
         /// <summary>Empties the scene and puts time, input, screen, platform, physics and sound back to their start.</summary>
         public static void Reset()
         {
-            objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear(); Exceptions.Clear();
+            objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingDestroy.Clear();
             Time.time = 0;
             Input.Reset();
             Screen.width = 1280; Screen.height = 720;
@@ -305,7 +303,6 @@ namespace UnityEngine
         public static void Log(object message) => Console.WriteLine(message);
         public static void LogException(Exception e)
         {
-            Engine.Exceptions.Add(e);
             Console.WriteLine(e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
         }
     }

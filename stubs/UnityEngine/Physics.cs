@@ -23,11 +23,10 @@ namespace UnityEngine
     public abstract class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
         public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
         internal abstract Vector2[] WorldPolygon();
         internal virtual float Radius => 0;
-        internal Vector2 WorldCenter => transform.TransformPoint(offset);
+        internal Vector2 WorldCenter => transform.position;
 
         /// <summary>Real point-in-polygon (or in circle or box) in world space.</summary>
         public bool OverlapPoint(Vector2 point)
@@ -51,14 +50,14 @@ namespace UnityEngine
         {
             float hx = size.x / 2, hy = size.y / 2;
             return new[] { new Vector2(-hx, -hy), new Vector2(hx, -hy), new Vector2(hx, hy), new Vector2(-hx, hy) }
-                .Select(p => (Vector2)transform.TransformPoint(p + offset)).ToArray();
+                .Select(p => (Vector2)transform.TransformPoint(p)).ToArray();
         }
     }
 
     public class PolygonCollider2D : Collider2D
     {
         public Vector2[] points = new Vector2[0];
-        internal override Vector2[] WorldPolygon() => points.Select(p => (Vector2)transform.TransformPoint(p + offset)).ToArray();
+        internal override Vector2[] WorldPolygon() => points.Select(p => (Vector2)transform.TransformPoint(p)).ToArray();
     }
 
     public static class Physics2D

@@ -30,7 +30,6 @@ namespace UnityEngine.UI
     public class Image : Behaviour
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     public class CanvasScaler : Behaviour
