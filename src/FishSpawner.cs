@@ -53,10 +53,11 @@ public class FishSpawner : MonoBehaviour
         else if (PlayerControllerReference.currentLevelNumber == 6) { adjustedMaxFishInZone = (int)(maxFishInZone * 1.0f * 0.6f); }
 
 
-        // Loops within one step until full. Failed water checks just retry, so if no sampled point
-        // has water the step never ends. Children include anything parented here, so spawned
+        // Loops within one step until full or out of attempts; a zone with little sampled water
+        // fills over the following steps. Children include anything parented here, so spawned
         // wildlife parented here also counts toward the cap.
-        while (transform.childCount < adjustedMaxFishInZone)
+        int spawnAttempts = 0;
+        while (transform.childCount < adjustedMaxFishInZone && spawnAttempts++ < 1000)
         {
             Vector2 randomPosAttempt = new Vector2(Random.Range(0.1f, 6.3f), Random.Range(0.1f, 6.3f));
             bool canSpawnAtPos = PlayerControllerReference.CheckIfPositionV2HasWater(randomPosAttempt, 0.1f);

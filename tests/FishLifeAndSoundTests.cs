@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +38,22 @@ namespace Tests
                 Assert.Contains(fish.fishType, types);
                 Assert.True(pc.CheckIfPositionV2HasWater(t.position, 0.1f));
             }
+        }
+
+        [Fact]
+        public async Task AZoneWithNoWaterEndsTheStepAndFillsOnceThereIsWater()
+        {
+            Start();
+            EnterLevel("Pine Creek");
+            Transform water = pc.ActiveWaterCollidersReference.transform;
+            water.position += new Vector3(100, 0, 0);
+            foreach (Transform fish in Spawner) Object.Destroy(fish.gameObject);
+            var step = Task.Run(() => Tick(2));
+            Assert.Same(step, await Task.WhenAny(step, Task.Delay(10000)));
+            Assert.Equal(0, Spawner.childCount);
+            water.position -= new Vector3(100, 0, 0);
+            Tick();
+            Assert.Equal(25, Spawner.childCount);
         }
 
         [Fact]
