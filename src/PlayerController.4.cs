@@ -21,10 +21,9 @@ public partial class PlayerController : MonoBehaviour
         {
             bool allowed = true;
 
-            // This tests the state being left, not the one requested. While fishing with the
-            // player out of range of water, every change is refused, including a change back to
-            // Playing.
-            if (guiState.Equals(guiStates.Fishing) && !PlayerInRangeOfWater)
+            // The fishing screen is refused while the player is out of range of water; every
+            // other change, including leaving the fishing screen, goes ahead.
+            if (changeToGUIState.Equals((int)guiStates.Fishing) && !PlayerInRangeOfWater)
                 allowed = false;
 
             if (allowed)

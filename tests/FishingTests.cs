@@ -149,6 +149,7 @@ namespace Tests
         {
             Start();
             EnterLevel("Forest Pond");
+            Vector3 spawn = pc.transform.position;
             Tick(16);
             Hold("space", 1);
             Assert.Equal(fishingStates.Nothing, pc.fishingState);
@@ -158,7 +159,9 @@ namespace Tests
             Tick(17);
             Hold("space", 1);
             Assert.Equal(fishingStates.WaitingToCast1, pc.fishingState);
+            pc.transform.position = spawn;
             Tick(16);
+            Assert.False(pc.PlayerInRangeOfWater);
             Hold("escape", 1);
             Assert.Equal(fishingStates.Nothing, pc.fishingState);
             Assert.Equal(guiStates.Playing, pc.guiState);
@@ -437,7 +440,7 @@ namespace Tests
         }
 
         [Fact]
-        public void RecordsCompareWeightAsPoundsPlusOuncesOverFifteen()
+        public void RecordsCompareWeightAsPoundsPlusOuncesOverSixteen()
         {
             Start();
             AtTheShore();
