@@ -866,13 +866,13 @@ public partial class PlayerController : MonoBehaviour
 
         bool setRecordFaith = false;
 
-        // Weight is compared as pounds plus ounces divided by 15. For example, 2 lb 6 oz scores
-        // 2.4.
-        float numFishValue = FishOnHookSizeLbs + FishOnHookSizeOz / 15.0f;
+        // Weight is compared as pounds plus ounces divided by 16. For example, 2 lb 8 oz scores
+        // 2.5.
+        float numFishValue = FishOnHookSizeLbs + FishOnHookSizeOz / 16.0f;
 
         if (FishOnHookType.Equals(LiveFish.fishTypes.RainbowTrout))
         {
-            float numRainbowTroutValue = RainbowTrout_BiggestRecordedFishLb + RainbowTrout_BiggestRecordedFishOz / 15.0f;
+            float numRainbowTroutValue = RainbowTrout_BiggestRecordedFishLb + RainbowTrout_BiggestRecordedFishOz / 16.0f;
 
             // The comparison is strict, so an equal catch keeps the older record and its location.
             // The quadrant is only worked out when a record is set.
@@ -889,7 +889,7 @@ public partial class PlayerController : MonoBehaviour
 
         else if (FishOnHookType.Equals(LiveFish.fishTypes.CutthroatTrout))
         {
-            float numCutthroatTroutValue = CutthroatTrout_BiggestRecordedFishLb + CutthroatTrout_BiggestRecordedFishOz / 15.0f;
+            float numCutthroatTroutValue = CutthroatTrout_BiggestRecordedFishLb + CutthroatTrout_BiggestRecordedFishOz / 16.0f;
 
             if (numFishValue > numCutthroatTroutValue)
             {
@@ -904,7 +904,7 @@ public partial class PlayerController : MonoBehaviour
 
         else if (FishOnHookType.Equals(LiveFish.fishTypes.BrownTrout))
         {
-            float numBrownTroutValue = BrownTrout_BiggestRecordedFishLb + BrownTrout_BiggestRecordedFishOz / 15.0f;
+            float numBrownTroutValue = BrownTrout_BiggestRecordedFishLb + BrownTrout_BiggestRecordedFishOz / 16.0f;
 
             if (numFishValue > numBrownTroutValue)
             {
@@ -919,7 +919,7 @@ public partial class PlayerController : MonoBehaviour
 
         else if (FishOnHookType.Equals(LiveFish.fishTypes.BrookTrout))
         {
-            float numBrookTroutValue = BrookTrout_BiggestRecordedFishLb + BrookTrout_BiggestRecordedFishOz / 15.0f;
+            float numBrookTroutValue = BrookTrout_BiggestRecordedFishLb + BrookTrout_BiggestRecordedFishOz / 16.0f;
 
             if (numFishValue > numBrookTroutValue)
             {
@@ -934,7 +934,7 @@ public partial class PlayerController : MonoBehaviour
 
         else if (FishOnHookType.Equals(LiveFish.fishTypes.GoldenTrout))
         {
-            float numGoldenTroutValue = GoldenTrout_BiggestRecordedFishLb + GoldenTrout_BiggestRecordedFishOz / 15.0f;
+            float numGoldenTroutValue = GoldenTrout_BiggestRecordedFishLb + GoldenTrout_BiggestRecordedFishOz / 16.0f;
 
             if (numFishValue > numGoldenTroutValue)
             {
@@ -949,7 +949,7 @@ public partial class PlayerController : MonoBehaviour
 
         else if (FishOnHookType.Equals(LiveFish.fishTypes.Grayling))
         {
-            float numGraylingValue = Grayling_BiggestRecordedFishLb + Grayling_BiggestRecordedFishOz / 15.0f;
+            float numGraylingValue = Grayling_BiggestRecordedFishLb + Grayling_BiggestRecordedFishOz / 16.0f;
 
             if (numFishValue > numGraylingValue)
             {
@@ -964,7 +964,7 @@ public partial class PlayerController : MonoBehaviour
 
         else if (FishOnHookType.Equals(LiveFish.fishTypes.WhiteSucker))
         {
-            float numWhiteSuckerValue = WhiteSucker_BiggestRecordedFishLb + WhiteSucker_BiggestRecordedFishOz / 15.0f;
+            float numWhiteSuckerValue = WhiteSucker_BiggestRecordedFishLb + WhiteSucker_BiggestRecordedFishOz / 16.0f;
 
             if (numFishValue > numWhiteSuckerValue)
             {
@@ -979,7 +979,7 @@ public partial class PlayerController : MonoBehaviour
 
         else if (FishOnHookType.Equals(LiveFish.fishTypes.Whitefish))
         {
-            float numWhitefishValue = Whitefish_BiggestRecordedFishLb + Whitefish_BiggestRecordedFishOz / 15.0f;
+            float numWhitefishValue = Whitefish_BiggestRecordedFishLb + Whitefish_BiggestRecordedFishOz / 16.0f;
 
             if (numFishValue > numWhitefishValue)
             {
@@ -994,7 +994,7 @@ public partial class PlayerController : MonoBehaviour
 
         else if (FishOnHookType.Equals(LiveFish.fishTypes.LakeTrout))
         {
-            float numLakeTrout = LakeTrout_BiggestRecordedFishLb + LakeTrout_BiggestRecordedFishOz / 15.0f;
+            float numLakeTrout = LakeTrout_BiggestRecordedFishLb + LakeTrout_BiggestRecordedFishOz / 16.0f;
 
             if (numFishValue > numLakeTrout)
             {
