@@ -264,9 +264,9 @@ public partial class PlayerController : MonoBehaviour
             referenceToSwipeUpOverlay.SetActive(true);
         }
 
-        // In this step the duck phrases, tackle bar and quit button are hidden so the tension
-        // zones overlay is not covered; later state changes do not turn the phrases or quit button
-        // back on here.
+        // Entering this step hides the duck phrases, tackle bar and quit button; the duck turns its
+        // phrases back on to type the reeling hint. Later state changes do not turn the phrases or
+        // quit button back on here.
         if (tutorialState.Equals(tutorialStates.StartTutorial7))
         {
             Debug.Log("Entered Tutorial State 7");

@@ -476,6 +476,27 @@ public class TutorialDuckAI : MonoBehaviour
         }
         else if (PlayerControllerReference.tutorialState.Equals(PlayerController.tutorialStates.StartTutorial7))
         {
+            PlayerControllerReference.referenceToTutorial_DuckPhrases.SetActive(true);
+
+            if (PlayerControllerReference.isMobile == true)
+            {
+                if (dialogCurrentLetter > dialogText6.Length)
+                {
+                    dialogCurrentLetter = dialogText6.Length;
+                }
+                PlayerControllerReference.referenceToTutorial_DuckPhrasesText.text = dialogText6.Substring(0, dialogCurrentLetter);
+                PlayDuckDialogSFX(dialogText6.Length);
+            }
+            else
+            {
+                if (dialogCurrentLetter > pcdialogText6.Length)
+                {
+                    dialogCurrentLetter = pcdialogText6.Length;
+                }
+                PlayerControllerReference.referenceToTutorial_DuckPhrasesText.text = pcdialogText6.Substring(0, dialogCurrentLetter);
+                PlayDuckDialogSFX(pcdialogText6.Length);
+            }
+
             rb.velocity = Vector2.zero;
 
             if (PlayerControllerReference.fishingState.Equals(PlayerController.fishingStates.Netting8))

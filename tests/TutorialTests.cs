@@ -86,6 +86,9 @@ namespace Tests
             Assert.Equal(LiveFish.fishTypes.BrookTrout, pc.FishOnHook.GetComponent<LiveFish>().fishType);
             Assert.True(pc.referenceToTensionZonesPC.activeSelf);
             Assert.False(pc.referenceToTutorial_DuckPhrases.activeSelf || pc.referenceToTackleBar.activeSelf || pc.referenceQuitTutorialButton.activeSelf);
+            Tick(20);
+            Assert.True(pc.referenceToTutorial_DuckPhrases.activeSelf);
+            Assert.Equal("Click anyw", DuckText);
 
             Mouse(640, 700);
             TickUntil(() =>
