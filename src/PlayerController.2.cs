@@ -35,6 +35,7 @@ public partial class PlayerController : MonoBehaviour
         referenceToCastingPagesNextButtonFightingFish.SetActive(false);
         referenceToCastingPagesNextButtonCatchingFishToTitle1.SetActive(false);
         referenceToCastingPagesNextButtonCatchingFishToTitle2.SetActive(false);
+        referenceToCastingPagesNextButtonControls.SetActive(false);
 
 
         if (tempPage == 0)
@@ -113,9 +114,6 @@ public partial class PlayerController : MonoBehaviour
             referenceToHints_DescriptionScreenControls.SetActive(true);
             referenceToHints_DescriptionImageControls.sprite = hintsSprites[tempPage];
 
-            // referenceToCastingPagesNextButtonControls is not turned off at the start of this
-            // method, so once shown it stays active across later page changes until something else
-            // hides it.
             if (tempPage == 51 || tempPage == 53 || tempPage == 58)
             {
                 referenceToCastingPagesNextButtonControls.SetActive(true);
