@@ -9,15 +9,20 @@ public static class bl_JoystickUtils
     public static Vector3 TouchPosition(this Canvas _Canvas, int touchID)
     {
         Vector3 position = Vector3.zero;
-        // Overlay canvases use the mouse pixel position directly. Camera canvases map it into
+        // The touch at touchID is read while it is down; otherwise the mouse pixel position.
+        Vector3 screenPos = Input.mousePosition;
+        if (touchID >= 0 && touchID < Input.touchCount)
+        {
+            screenPos = Input.GetTouch(touchID).position;
+        }
+        // Overlay canvases use that pixel position directly. Camera canvases map it into
         // canvas space, then into world space. Any other mode returns Vector3.zero.
         if(_Canvas.renderMode == RenderMode.ScreenSpaceOverlay)
         {
-            position = Input.mousePosition;
+            position = screenPos;
         }else if(_Canvas.renderMode == RenderMode.ScreenSpaceCamera)
         {
             Vector2 anchoredPosition = Vector2.zero;
-            Vector3 screenPos = Input.mousePosition;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(_Canvas.transform as RectTransform, screenPos, _Canvas.worldCamera, out anchoredPosition);
             position = _Canvas.transform.TransformPoint(anchoredPosition);
         }

@@ -221,7 +221,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TouchPositionDependsOnTheCanvasMode()
+        public void TouchPositionDependsOnTheCanvasModeAndTheFinger()
         {
             Start();
             Mouse(700, 400);
@@ -230,6 +230,8 @@ namespace Tests
             Assert.Equal(new Vector3(700, 400, 0), overlay.TouchPosition(0));
             Vector3 world = Camera.main.ScreenToWorldPoint(new Vector3(700, 400, 0));
             Assert.Equal(new Vector2(world.x, world.y), (Vector2)stick.TouchPosition(0));
+            Input.touches = new[] { new Touch { position = new Vector2(100, 100) }, new Touch { fingerId = 1, position = new Vector2(900, 500) } };
+            Assert.Equal(new Vector3(900, 500, 0), overlay.TouchPosition(1));
             stick.renderMode = RenderMode.WorldSpace;
             Assert.Equal(Vector3.zero, stick.TouchPosition(0));
         }

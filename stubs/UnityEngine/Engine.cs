@@ -221,10 +221,12 @@ namespace UnityEngine
         static bool mouseHeld, mouseHeldLastFrame, mouseDown, mouseUp;
 
         public static Vector3 mousePosition { get; set; }
-        public static Touch[] touches => new Touch[0];
-        public static int touchCount => 0;
+        /// <summary>The fingers down on a touch screen; the example has none.</summary>
+        public static Touch[] touches { get; set; } = new Touch[0];
+        public static int touchCount => touches.Length;
+        public static Touch GetTouch(int index) => touches[index];
 
-        internal static void Reset() { held.Clear(); mouseHeld = mouseHeldLastFrame = mouseDown = mouseUp = false; mousePosition = Vector3.zero; }
+        internal static void Reset() { held.Clear(); mouseHeld = mouseHeldLastFrame = mouseDown = mouseUp = false; mousePosition = Vector3.zero; touches = new Touch[0]; }
 
         public static void SetKey(KeyCode key, bool down) { if (down) held.Add(key); else held.Remove(key); }
         public static void SetMouseButton(bool down) => mouseHeld = down;
