@@ -27,8 +27,7 @@ public class GoldPickup : MonoBehaviour
             // trigger again before the object is hidden.
             if (!playerControllerReference.pickedUp5GoldInRockyCanyonCave)
             {
-                // Message ids: 250 here, 251 for Redrock, and 252 for every Alpine pickup.
-                playerControllerReference.SetTextPhrasesState(250);
+                playerControllerReference.SetTextPhrasesState((int)PlayerController.textPhrasesStates.HiddenGold5FoundTextPhrase);
                 playerControllerReference.gold += 5;
                 // Set before the save below so that the saved state already records this pickup as
                 // taken.
@@ -46,7 +45,7 @@ public class GoldPickup : MonoBehaviour
         {
             if (!playerControllerReference.pickedUp3GoldInRedrockCanyonCave)
             {
-                playerControllerReference.SetTextPhrasesState(251);
+                playerControllerReference.SetTextPhrasesState((int)PlayerController.textPhrasesStates.HiddenGold3FoundTextPhrase);
                 playerControllerReference.gold += 3;
                 playerControllerReference.pickedUp3GoldInRedrockCanyonCave = true;
                 playerControllerReference.referenceTo3GoldInRedrockCanyonCave.SetActive(false);
@@ -58,7 +57,7 @@ public class GoldPickup : MonoBehaviour
         {
             if (!playerControllerReference.pickedUp2GoldInAlpineLakeCave)
             {
-                playerControllerReference.SetTextPhrasesState(252);
+                playerControllerReference.SetTextPhrasesState((int)PlayerController.textPhrasesStates.HiddenGold2FoundTextPhrase);
                 playerControllerReference.gold += 2;
                 playerControllerReference.pickedUp2GoldInAlpineLakeCave = true;
                 playerControllerReference.referenceTo2GoldInAlpineLakeCave.SetActive(false);
@@ -72,7 +71,7 @@ public class GoldPickup : MonoBehaviour
             // pickups can be collected separately for 2 gold each.
             if (!playerControllerReference.pickedUp2GoldInAlpineLakeCave2)
             {
-                playerControllerReference.SetTextPhrasesState(252);
+                playerControllerReference.SetTextPhrasesState((int)PlayerController.textPhrasesStates.HiddenGold2FoundTextPhrase);
                 playerControllerReference.gold += 2;
                 playerControllerReference.pickedUp2GoldInAlpineLakeCave2 = true;
                 playerControllerReference.referenceTo2GoldInAlpineLakeCave2.SetActive(false);
@@ -84,7 +83,7 @@ public class GoldPickup : MonoBehaviour
         {
             if (!playerControllerReference.pickedUp2GoldInAlpineLakeCave3)
             {
-                playerControllerReference.SetTextPhrasesState(252);
+                playerControllerReference.SetTextPhrasesState((int)PlayerController.textPhrasesStates.HiddenGold2FoundTextPhrase);
                 playerControllerReference.gold += 2;
                 playerControllerReference.pickedUp2GoldInAlpineLakeCave3 = true;
                 playerControllerReference.referenceTo2GoldInAlpineLakeCave3.SetActive(false);
@@ -96,7 +95,7 @@ public class GoldPickup : MonoBehaviour
         {
             if (!playerControllerReference.pickedUp2GoldInAlpineLakeCave4)
             {
-                playerControllerReference.SetTextPhrasesState(252);
+                playerControllerReference.SetTextPhrasesState((int)PlayerController.textPhrasesStates.HiddenGold2FoundTextPhrase);
                 playerControllerReference.gold += 2;
                 playerControllerReference.pickedUp2GoldInAlpineLakeCave4 = true;
                 playerControllerReference.referenceTo2GoldInAlpineLakeCave4.SetActive(false);
@@ -108,7 +107,7 @@ public class GoldPickup : MonoBehaviour
         {
             if (!playerControllerReference.pickedUp2GoldInAlpineLakeCave5)
             {
-                playerControllerReference.SetTextPhrasesState(252);
+                playerControllerReference.SetTextPhrasesState((int)PlayerController.textPhrasesStates.HiddenGold2FoundTextPhrase);
                 playerControllerReference.gold += 2;
                 playerControllerReference.pickedUp2GoldInAlpineLakeCave5 = true;
                 playerControllerReference.referenceTo2GoldInAlpineLakeCave5.SetActive(false);

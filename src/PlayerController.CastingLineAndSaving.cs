@@ -461,7 +461,7 @@ public partial class PlayerController : MonoBehaviour
             // roaming with the "No" phrase.
             completedCast = false;
 
-                ChangeGUIState((int)guiStates.BackToFreeRoam200);
+                ChangeGUIState(guiStates.BackToFreeRoam200);
 
                 ChangeFishingState((int)fishingStates.LeftHandResting10);
                 SetTextPhrasesState((int)textPhrasesStates.No30);

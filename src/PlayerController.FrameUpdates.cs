@@ -211,15 +211,15 @@ public partial class PlayerController : MonoBehaviour
 				// the counter by 3; a window sits at 3, 4.5 and 4.85 units of 3600 ticks.
 				if (timeInAlpineWithoutACoatCounter >= 3*3600 && timeInAlpineWithoutACoatCounter < 3*3600 + 10)
 				{
-					SetTextPhrasesState(1803);
+					SetTextPhrasesState((int)textPhrasesStates.WarmingUpNCoat);
 				}
 				if (timeInAlpineWithoutACoatCounter >= 4.5f*3600 && timeInAlpineWithoutACoatCounter < 4.5f*3600 + 10)
 				{
-					SetTextPhrasesState(1802);
+					SetTextPhrasesState((int)textPhrasesStates.NoCoatsVestWrongCoat);
 				}
 				if (timeInAlpineWithoutACoatCounter >= 4.85f*3600 && timeInAlpineWithoutACoatCounter < 4.85f*3600 + 10)
 				{
-					SetTextPhrasesState(1801);
+					SetTextPhrasesState((int)textPhrasesStates.NoCoatsBrrrrr);
 				}
 				if (fishingState.Equals(fishingStates.Nothing) || fishingState.Equals(fishingStates.WaitingToCast1))
                 {
@@ -228,8 +228,8 @@ public partial class PlayerController : MonoBehaviour
 					// reset here.
 					if (timeInAlpineWithoutACoatCounter >= 5 * 3600 && timeInAlpineWithoutACoatCounter < 5 * 3600 + 10)
                     {
-						ChangeFishingState(0);
-						ChangeGUIState(20);
+						ChangeFishingState((int)fishingStates.Nothing);
+						ChangeGUIState(guiStates.SelectMapScreen);
 					}
 				}
 			}
@@ -341,9 +341,9 @@ public partial class PlayerController : MonoBehaviour
 				// that order.
 				if (distanceFromPlayerToBaitInWater < distanceFromPlayerToBaitInWaterToBeReeledIn && FishOnHook == null)
                 {
-					ChangeFishingState(0);
-					ChangeFishingState(10);
-					ChangeGUIState(200);
+					ChangeFishingState((int)fishingStates.Nothing);
+					ChangeFishingState((int)fishingStates.WaitingToCast1);
+					ChangeGUIState(guiStates.Fishing);
 				}
             } else
             {
@@ -438,49 +438,49 @@ public partial class PlayerController : MonoBehaviour
 			{
 				if (guiState.Equals(guiStates.Playing))
 				{
-					ChangeGUIState(30);
+					ChangeGUIState(guiStates.TackleBoxScreen);
 					clickDelay = 0;
 				}
 				else if (guiState.Equals(guiStates.TackleBoxScreen))
 				{
-					ChangeGUIState(100);
+					ChangeGUIState(guiStates.Playing);
 					clickDelay = 0;
 				}
 				else if (guiState.Equals(guiStates.SelectMapScreen))
 				{
-					ChangeGUIState(10);
+					ChangeGUIState(guiStates.TitleScreen);
 					clickDelay = 0;
 				}
 				else if (guiState.Equals(guiStates.CreditsScreen))
 				{
-					ChangeGUIState(10);
+					ChangeGUIState(guiStates.TitleScreen);
 					clickDelay = 0;
 				}
 				else if (guiState.Equals(guiStates.TrophyRoomScreen))
 				{
-					ChangeGUIState(10);
+					ChangeGUIState(guiStates.TitleScreen);
 					clickDelay = 0;
 				}
 				else if (guiState.Equals(guiStates.TutorialScreen))
 				{
-					ChangeGUIState(10);
+					ChangeGUIState(guiStates.TitleScreen);
 					clickDelay = 0;
 				}
 				else if (guiState.Equals(guiStates.ShopScreen))
 				{
-					ChangeGUIState(30);
+					ChangeGUIState(guiStates.TackleBoxScreen);
 					clickDelay = 0;
 				}
 				else if (guiState.Equals(guiStates.Fishing) && fishingState.Equals(fishingStates.WaitingToCast1))
 				{
-					ChangeFishingState(0);
-					ChangeGUIState(100);
+					ChangeFishingState((int)fishingStates.Nothing);
+					ChangeGUIState(guiStates.Playing);
 					clickDelay = 0;
 				}
 				else if (guiState.Equals(guiStates.Fishing) && fishingState.Equals(fishingStates.WaitingToActuallyCast))
 				{
-					ChangeFishingState(0);
-					ChangeGUIState(100);
+					ChangeFishingState((int)fishingStates.Nothing);
+					ChangeGUIState(guiStates.Playing);
 					clickDelay = 0;
 				}
 			}
@@ -488,7 +488,7 @@ public partial class PlayerController : MonoBehaviour
 			{
 				if (guiState.Equals(guiStates.Fishing) && fishingState.Equals(fishingStates.WaitingToCast1))
 				{
-					ChangeFishingState(20);
+					ChangeFishingState((int)fishingStates.WaitingToActuallyCast);
 					clickDelay = 0;
 				}
 				else if (guiState.Equals(guiStates.Playing) && fishingState.Equals(fishingStates.Nothing))
@@ -629,8 +629,8 @@ public partial class PlayerController : MonoBehaviour
 			// 60.
 			if (DelayAfterNettingCounter >= DelayAfterNettingCounterLength)
             {
-				ChangeFishingState(19);
-                ChangeGUIState(60);
+				ChangeFishingState((int)fishingStates.CaughtFishScreen);
+                ChangeGUIState(guiStates.CaughtFishScreen);
 				DelayAfterNettingCounter = 0;
 			}
         }
@@ -705,8 +705,8 @@ public partial class PlayerController : MonoBehaviour
 			}
 		}
 
-		// Fishing states 13 to 16 move the camera to the bait.
-		if ((int)fishingState >= 13 && (int)fishingState <= 16)
+		// From waiting for a bite through rod down, the camera moves to the bait.
+		if (fishingState >= fishingStates.WaitingToBite4 && fishingState <= fishingStates.RodDown7)
         {
 			cameraPositionX = BaitInWaterReference.transform.position.x;
 			cameraPositionY = BaitInWaterReference.transform.position.y;

@@ -17,7 +17,7 @@ public partial class PlayerController : MonoBehaviour
     {
         // Any state change is ignored until the privacy policy and terms have been agreed, except
         // a request for state 10, which always gets past this gate.
-        if (agreedToPrivacyPolicyAndTermsOfService || changeToGUIState.Equals(10))
+        if (agreedToPrivacyPolicyAndTermsOfService || changeToGUIState.Equals((int)guiStates.TitleScreen))
         {
             bool allowed = true;
 
@@ -70,7 +70,7 @@ public partial class PlayerController : MonoBehaviour
                     referenceToCreditsBigfoot.SetActive(false);
                     referenceQuitTutorialButton.SetActive(false);
                     // Returning to the title ends any tutorial in progress.
-                    ChangeTutorialState(0);
+                    ChangeTutorialState(tutorialStates.Nothing);
 
                     // Only ratios 1 and 4 move these buttons. Any other ratio leaves them wherever
                     // they were last placed.
@@ -94,7 +94,7 @@ public partial class PlayerController : MonoBehaviour
                     HintsReference.SetActive(true);
                     // The hints always open on page 0.
                     GotoHintsPage(0);
-                    ChangeTutorialState(0);
+                    ChangeTutorialState(tutorialStates.Nothing);
                 }
                 else if (guiState.Equals(guiStates.TutorialScreen))
                 {
@@ -102,9 +102,9 @@ public partial class PlayerController : MonoBehaviour
                     currentTutorialSlideNumber = 0;
                     TutorialReference.GetComponent<Image>().sprite = tutorialSpriteArray[currentTutorialSlideNumber];
                     TutorialReference.SetActive(true);
-                    // Tutorial state 50 is entered here. The caught-fish screen treats any
+                    // The first tutorial state is entered here. The caught-fish screen treats any
                     // positive tutorial state as being in the tutorial.
-                    ChangeTutorialState(50);
+                    ChangeTutorialState(tutorialStates.StartTutorial);
                     referenceQuitTutorialButton.SetActive(true);
                     // Tutorial fish are cleared when the tutorial screen opens.
                     QuitTutorialDeleteFish();

@@ -167,7 +167,7 @@ public partial class PlayerController : MonoBehaviour
 
     public void ChangeToLastTutorialState()
     {
-        ChangeTutorialState((int)lastTutorialState);
+        ChangeTutorialState(lastTutorialState);
     }
 
     public void ChangeTutorialState(tutorialStates changeToTutorialState)
@@ -186,7 +186,7 @@ public partial class PlayerController : MonoBehaviour
         tutorialState = (tutorialStates)changeToTutorialState;
 
         //we send tutorial states above 500 other things too
-        if (changeToTutorialState < 500)
+        if (changeToTutorialState < (int)tutorialStates.SkipTutorialScreen)
         {
             lastTutorialState = tutorialState;
         }
@@ -348,7 +348,7 @@ public partial class PlayerController : MonoBehaviour
             {
                 gold += 100;
                 exp += 50;
-                SetTextPhrasesState(1337);
+                SetTextPhrasesState((int)textPhrasesStates.PlongFoundTreeCodeAndCreateNewSaveDataLevelTree);
                 referenceAudioScript.PlaySFX("Alpine Cave", transform.position, 1f);
             }
         }
@@ -361,13 +361,13 @@ public partial class PlayerController : MonoBehaviour
                 // Called with the same "0" argument used for saving global information in this
                 // class.
                 DeleteGlobalGameInformation("0");
-                SetTextPhrasesState(1345);
+                SetTextPhrasesState((int)textPhrasesStates.DeletedAllSaveData);
             }
         }
         //spawn 10 squirrels
         else if (numberTimesClick3 == 100)
         {
-            SetTextPhrasesState(1338);
+            SetTextPhrasesState((int)textPhrasesStates.AfterPlongNoCreateNewSaveData);
             referenceAudioScript.PlaySFX("Redrock Cave", transform.position, 1f);
 
             for (int i = 0; i < 10; i++)
@@ -396,7 +396,7 @@ public partial class PlayerController : MonoBehaviour
         //spawn 15 elks
         else if (numberTimesClick3 == 1000)
         {
-            SetTextPhrasesState(1339);
+            SetTextPhrasesState((int)textPhrasesStates.Level20VeteranTreeMessage);
             referenceAudioScript.PlaySFX("Redrock Cave", transform.position, 1f);
 
             for (int i = 0; i < 15; i++)
@@ -420,7 +420,7 @@ public partial class PlayerController : MonoBehaviour
         //spawn 15 bigfoots that are running away in your forest pond level
         else if (numberTimesClick3 == 10000)
         {
-            SetTextPhrasesState(1340);
+            SetTextPhrasesState((int)textPhrasesStates.SasquatchAttack);
             referenceAudioScript.PlaySFX("Alpine Cave", transform.position, 1f);
 
             for (int i = 0; i < 15; i++)
@@ -592,13 +592,13 @@ public partial class PlayerController : MonoBehaviour
                     {
                         if (tutorialState.Equals(tutorialStates.StartTutorial3))
                         {
-                            ChangeFishingState(10);
-                            ChangeGUIState(200);
+                            ChangeFishingState((int)fishingStates.WaitingToCast1);
+                            ChangeGUIState(guiStates.Fishing);
                         }
                     }
                     else
                     {
-                        SetTextPhrasesState(240);
+                        SetTextPhrasesState((int)textPhrasesStates.MustBeOnDas);
                     }
 
                 }
@@ -607,12 +607,12 @@ public partial class PlayerController : MonoBehaviour
             {
                 if (PlayerInRangeOfWater)//player is in range of water and not in tutorial mode
                 {
-                    ChangeFishingState(10);
-                    ChangeGUIState(200);//change interface
+                    ChangeFishingState((int)fishingStates.WaitingToCast1);
+                    ChangeGUIState(guiStates.Fishing);//change interface
                 }
                 else
                 {
-                    SetTextPhrasesState(240);
+                    SetTextPhrasesState((int)textPhrasesStates.MustBeOnDas);
                 }
             }
 
@@ -651,11 +651,11 @@ public partial class PlayerController : MonoBehaviour
         {
             if (mayflyIsActive)
             {
-                SetTextPhrasesState(220);
+                SetTextPhrasesState((int)textPhrasesStates.PlayerStoked);
             }
             else
             {
-                SetTextPhrasesState(221);
+                SetTextPhrasesState((int)textPhrasesStates.PlayerStokedFalse);
             }
         }
     }
@@ -664,17 +664,17 @@ public partial class PlayerController : MonoBehaviour
     {
         if (fishingState.Equals(fishingStates.Nothing))
         {
-            if (weatherState == 0)
+            if (weatherState == weatherStates.Sunny)
             {
-                SetTextPhrasesState(230);
+                SetTextPhrasesState((int)textPhrasesStates.SkyReportSunny);
             }
-            else if (weatherState == 1)
+            else if (weatherState == weatherStates.Cloudy)
             {
-                SetTextPhrasesState(231);
+                SetTextPhrasesState((int)textPhrasesStates.SkyReportCloudy);
             }
-            else if (weatherState == 2)
+            else if (weatherState == weatherStates.CloudyAndRainy)
             {
-                SetTextPhrasesState(232);
+                SetTextPhrasesState((int)textPhrasesStates.SkyReportRainy);
             }
         }
     }

@@ -310,29 +310,29 @@ public partial class PlayerController : MonoBehaviour
         //update state of game and player when certain exp amounts are reached
         if (oldExp < 3 && newExp >= 3)
         {
-            SetTextPhrasesState(1504);
+            SetTextPhrasesState((int)textPhrasesStates.MapsUnlockPineForest);
         }
-        // The thresholds do not map to ascending state numbers: 6 gives 1500 and 3 gives 1504. The
-        // order of these checks, not the numbers, decides which state is set last.
+        // The thresholds do not map to ascending phrase numbers. The order of these checks, not the
+        // numbers, decides which phrase is set last.
         if (oldExp < 6 && newExp >= 6)
         {
-            SetTextPhrasesState(1500);
+            SetTextPhrasesState((int)textPhrasesStates.MapsUnlockBeaverPond);
         }
         if (oldExp < 10 && newExp >= 10)
         {
-            SetTextPhrasesState(1503);
+            SetTextPhrasesState((int)textPhrasesStates.MapsUnlockFallsCreek);
         }
         if (oldExp < 15 && newExp >= 15)
         {
-            SetTextPhrasesState(1506);
+            SetTextPhrasesState((int)textPhrasesStates.MapsUnlockCanyonCreek);
         }
         if (oldExp < 20 && newExp >= 20)
         {
-            SetTextPhrasesState(1502);
+            SetTextPhrasesState((int)textPhrasesStates.MapsUnlockRedRockCanyon);
         }
         if (oldExp < 30 && newExp >= 30)
         {
-            SetTextPhrasesState(1501);
+            SetTextPhrasesState((int)textPhrasesStates.MapsUnlockAlpineLake);
         }
 
     }

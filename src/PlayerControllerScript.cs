@@ -106,9 +106,9 @@ public partial class PlayerController : MonoBehaviour
 
         DeactivateAllLevels();
 
-        ChangeGUIState(10);
+        ChangeGUIState(guiStates.TitleScreen);
 
-        ChangeFishingState(0);
+        ChangeFishingState((int)fishingStates.Nothing);
 
 
         rb.velocity = new Vector2(0, 0);
@@ -757,18 +757,18 @@ public partial class PlayerController : MonoBehaviour
     /// </summary>
     void LostFishOnHook(int lostFishType)
     {
-        ChangeFishingState(10);
+        ChangeFishingState((int)fishingStates.WaitingToCast1);
 
         FishOnHook.GetComponent<LiveFish>().ChangeAIState(LiveFish.aiStates.Spooked);
 
         FishOnHook = null;
 
-        ChangeGUIState(200);
+        ChangeGUIState(guiStates.Fishing);
 
         if (lostFishType == 10)
-            SetTextPhrasesState(10);
+            SetTextPhrasesState((int)textPhrasesStates.LineBreakDuringPlay);
         else if (lostFishType == 11)
-            SetTextPhrasesState(11);
+            SetTextPhrasesState((int)textPhrasesStates.FishGotAway);
 
         referenceAudioScript.PlaySFX("Linesnap", this.transform.localPosition, 1.0f);
     }
@@ -1041,7 +1041,7 @@ public partial class PlayerController : MonoBehaviour
         Destroy(FishOnHook.gameObject);
         FishOnHook = null;
 
-        ChangeFishingState(17);
-        ChangeGUIState(200);
+        ChangeFishingState((int)fishingStates.Netting8);
+        ChangeGUIState(guiStates.Fishing);
     }
 }

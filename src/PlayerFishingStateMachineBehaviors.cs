@@ -22,11 +22,11 @@ public class PlayerFishingStateMachineBehaviors : StateMachineBehaviour
     {
         if (ExitType == 11)
         {
-            playerControllerReference.ChangeFishingState(12);
+            playerControllerReference.ChangeFishingState((int)PlayerController.fishingStates.CastingFrames3);
         }
         else if (ExitType == 17)
         {
-            playerControllerReference.ChangeFishingState(18);
+            playerControllerReference.ChangeFishingState((int)PlayerController.fishingStates.DelayAfterNetting9);
             playerControllerReference.referenceAudioScript.PlaySFX("Random Jump", playerControllerReference.transform.position, 1.0f);
         }
         else if (ExitType == 150)

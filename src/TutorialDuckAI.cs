@@ -167,7 +167,7 @@ public class TutorialDuckAI : MonoBehaviour
 
             if (transform.position.x >= 4.226f && transform.position.x <= 4.246f)
             {
-                PlayerControllerReference.ChangeTutorialState(51);
+                PlayerControllerReference.ChangeTutorialState(PlayerController.tutorialStates.StartTutorial2);
                 dialogCounter = 0;
                 dialogCurrentLetter = 0;
             }
@@ -197,7 +197,7 @@ public class TutorialDuckAI : MonoBehaviour
             // narrower than this 0.02-wide window.
             if(transform.position.x >= 2.976f && transform.position.x <= 2.996f)
             {
-                PlayerControllerReference.ChangeTutorialState(55);
+                PlayerControllerReference.ChangeTutorialState(PlayerController.tutorialStates.StartTutorial6);
                 dialogCounter = 0;
                 dialogCurrentLetter = 0;
                 PlayerControllerReference.referenceAudioScript.PlaySFX("Quack", transform.position, 0.3f);
@@ -216,7 +216,7 @@ public class TutorialDuckAI : MonoBehaviour
 
             if (transform.position.x >= 3.99f && transform.position.x <= 4.01f)
             {
-                PlayerControllerReference.ChangeTutorialState(53);
+                PlayerControllerReference.ChangeTutorialState(PlayerController.tutorialStates.StartTutorial4);
                 dialogCounter = 0;
                 dialogCurrentLetter = 0;
                 PlayerControllerReference.referenceAudioScript.PlaySFX("Quack11", transform.position, 0.3f);
@@ -280,7 +280,7 @@ public class TutorialDuckAI : MonoBehaviour
             // facingDirection 2, and degrees within 125–235.
             if (PlayerControllerReference.transform.position.x >= (4.12f - errorMarginLocation) && PlayerControllerReference.transform.position.x <= (4.12f + errorMarginLocation) && PlayerControllerReference.transform.position.y >= 3.764f && PlayerControllerReference.transform.position.y <= 4.064f && PlayerControllerReference.facingDirection == 2 && PlayerControllerReference.degrees >= 125 && PlayerControllerReference.degrees <= 235)
             {
-                PlayerControllerReference.ChangeTutorialState(52);
+                PlayerControllerReference.ChangeTutorialState(PlayerController.tutorialStates.StartTutorial3);
                 rb.velocity = new Vector2(-0.3f, 0);
                 PlayerControllerReference.anim.SetInteger("facingDirection", PlayerControllerReference.facingDirection);
                 dialogCounter = 0;
@@ -321,7 +321,7 @@ public class TutorialDuckAI : MonoBehaviour
 
             if (PlayerControllerReference.fishingState.Equals(PlayerController.fishingStates.WaitingToCast1))
             {
-                PlayerControllerReference.ChangeTutorialState(53);
+                PlayerControllerReference.ChangeTutorialState(PlayerController.tutorialStates.StartTutorial4);
                 dialogCounter = 0;
                 dialogCurrentLetter = 0;
                 PlayerControllerReference.referenceAudioScript.PlaySFX("Quack11", transform.position, 0.3f);
@@ -357,7 +357,7 @@ public class TutorialDuckAI : MonoBehaviour
 
             if (PlayerControllerReference.fishingState.Equals(PlayerController.fishingStates.WaitingToActuallyCast))
             {
-                PlayerControllerReference.ChangeTutorialState(54);
+                PlayerControllerReference.ChangeTutorialState(PlayerController.tutorialStates.StartTutorial5);
                 dialogCounter = 0;
                 dialogCurrentLetter = 0;
                 PlayerControllerReference.referenceAudioScript.PlaySFX("Quack11", transform.position, 0.3f);
@@ -428,7 +428,7 @@ public class TutorialDuckAI : MonoBehaviour
 
             if (PlayerControllerReference.fishingState.Equals(PlayerController.fishingStates.WaitingToBite4))
             {
-                PlayerControllerReference.ChangeTutorialState(100);
+                PlayerControllerReference.ChangeTutorialState(PlayerController.tutorialStates.StartTutorialWalkOntoWater);
                 dialogCounter = 0;
                 dialogCurrentLetter = 0;
                 PlayerControllerReference.referenceAudioScript.PlaySFX("Quack2", transform.position, 0.3f);
@@ -467,7 +467,7 @@ public class TutorialDuckAI : MonoBehaviour
             // Any of these three fishing states counts as the hook being set.
             if (PlayerControllerReference.fishingState.Equals(PlayerController.fishingStates.DefaultPose5) || PlayerControllerReference.fishingState.Equals(PlayerController.fishingStates.RodUp6) || PlayerControllerReference.fishingState.Equals(PlayerController.fishingStates.RodDown7))
             {
-                PlayerControllerReference.ChangeTutorialState(56);
+                PlayerControllerReference.ChangeTutorialState(PlayerController.tutorialStates.StartTutorial7);
                 dialogCounter = 0;
                 dialogCurrentLetter = 0;
                 PlayerControllerReference.referenceAudioScript.PlaySFX("Quack11", transform.position, 0.4f);
@@ -501,7 +501,7 @@ public class TutorialDuckAI : MonoBehaviour
 
             if (PlayerControllerReference.fishingState.Equals(PlayerController.fishingStates.Netting8))
             {
-                PlayerControllerReference.ChangeTutorialState(57);
+                PlayerControllerReference.ChangeTutorialState(PlayerController.tutorialStates.StartTutorial8);
                 dialogCounter = 0;
                 dialogCurrentLetter = 0;
 
@@ -519,7 +519,7 @@ public class TutorialDuckAI : MonoBehaviour
 
             if (PlayerControllerReference.fishingState.Equals(PlayerController.fishingStates.Netting8))
             {
-                PlayerControllerReference.ChangeTutorialState(58);
+                PlayerControllerReference.ChangeTutorialState(PlayerController.tutorialStates.StartTutorial9);
                 dialogCounter = 0;
                 dialogCurrentLetter = 0;
                 PlayerControllerReference.referenceAudioScript.PlaySFX("Quack3", transform.position, 0.45f);
@@ -558,7 +558,7 @@ public class TutorialDuckAI : MonoBehaviour
             // the stage begins, so typing time is included.
             if(counter > 420)
             {
-                PlayerControllerReference.ChangeTutorialState(59);
+                PlayerControllerReference.ChangeTutorialState(PlayerController.tutorialStates.StartTutorial10);
                 dialogCounter = 0;
                 dialogCurrentLetter = 0;
                 PlayerControllerReference.referenceAudioScript.PlaySFX("Quack3", transform.position, 0.45f);
@@ -594,9 +594,9 @@ public class TutorialDuckAI : MonoBehaviour
             if (counter > 420)
             {
                 PlayerControllerReference.completedTutorial = true;
-                PlayerControllerReference.ChangeTutorialState(0);
-                PlayerControllerReference.ChangeGUIState(20);
-                PlayerControllerReference.ChangeFishingState(0);
+                PlayerControllerReference.ChangeTutorialState(PlayerController.tutorialStates.Nothing);
+                PlayerControllerReference.ChangeGUIState(PlayerController.guiStates.SelectMapScreen);
+                PlayerControllerReference.ChangeFishingState((int)PlayerController.fishingStates.Nothing);
                 PlayerControllerReference.QuitTutorialDeleteFish();
                 dialogCounter = 0;
                 dialogCurrentLetter = 0;
