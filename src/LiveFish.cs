@@ -680,7 +680,7 @@ public class LiveFish : MonoBehaviour
         {
             if(spookedType == 0) //rotate left fast from the player.
             {
-                transform.Rotate(new Vector3(0, 0, rotationSpeed * 1));
+                transform.Rotate(new Vector3(0, 0, rotationSpeed));
             }
             else if(spookedType == 1) //rotate right fast from the player.
             {

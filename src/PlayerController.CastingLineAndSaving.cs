@@ -150,8 +150,7 @@ public partial class PlayerController : MonoBehaviour
     {
         // Atan2 returns -180 to 180. Adding 360 and taking the remainder gives 0 up to 360. For
         // example, (0, -1) gives -90 + 360 = 270.
-        float tAsFloat = (float)((Math.Atan2(temp.y, temp.x) * 180 / Math.PI + 360) % 360 + 0);
-        return tAsFloat;
+        return (float)((Math.Atan2(temp.y, temp.x) * 180 / Math.PI + 360) % 360);
 
 
     }
@@ -160,8 +159,7 @@ public partial class PlayerController : MonoBehaviour
     {
         // This returns the vector from the first point to the second, not a distance. For example,
         // (1,1) to (4,5) gives (3,4).
-        Vector2 V2 = new Vector2(V2_2.x - V2_1.x, V2_2.y - V2_1.y);
-        return V2;
+        return new Vector2(V2_2.x - V2_1.x, V2_2.y - V2_1.y);
     }
 
 
@@ -169,8 +167,7 @@ public partial class PlayerController : MonoBehaviour
     {
         // This is the unit vector for an angle in degrees, and any angle works. For example, 90
         // gives about (0,1), and 450 gives the same.
-        Vector2 V2 = new Vector2((float)(System.Math.Cos(((double)(temp)) * Mathf.Deg2Rad)) * 1, (float)(System.Math.Sin(((double)(temp)) * Mathf.Deg2Rad)) * 1);
-        return V2;
+        return new Vector2((float)System.Math.Cos((double)temp * Mathf.Deg2Rad), (float)System.Math.Sin((double)temp * Mathf.Deg2Rad));
 
     }
 
@@ -186,8 +183,8 @@ public partial class PlayerController : MonoBehaviour
         v3 = cameraReference.ScreenToWorldPoint(v3);
         Vector2 v2 = new Vector2(v3.x, v3.y);
         // The aim origin is raised 0.03 above the player's pivot.
-        Vector2 v2ohMan = new Vector2(transform.position.x, transform.position.y + 0.03f);
-        resultingV2 = V2DistanceBetweenTwoVector2s(v2ohMan, v2);
+        Vector2 aimOriginV2 = new Vector2(transform.position.x, transform.position.y + 0.03f);
+        resultingV2 = V2DistanceBetweenTwoVector2s(aimOriginV2, v2);
         resultingV2.Normalize();
         finalCastingAngle = Vector2ToDegrees(resultingV2);
 
